@@ -15,7 +15,7 @@ namespace PoE_Con
 {
     public partial class DeviceStatusView : Form
     {
-        DeviceView[] devview = new DeviceView[16];
+        DeviceStatusView[] devview = new DeviceStatusView[16];
 
         public Device dev;
         public DeviceCommon devCmn;
