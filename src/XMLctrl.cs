@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.Xml.Serialization;
 
 namespace PoE_Con
 {
@@ -77,5 +79,31 @@ namespace PoE_Con
         public DateTime IntroductionDate { get; set; }
         public int StatusXmlErrCnt { get; set; }
         public int DeleteLog { get; set; }
+    }
+
+    public static class XMLctrl
+    {
+        //設定ファイル（実行フォルダー）
+        public const string 共通設定ファイル = "DeviceCommon.xml";
+        public const string 機器設定ファイル = "Device.xml";
+
+        /// <summary>
+        /// Reads a settings file written by Save.
+        /// </summary>
+        public static T Load<T>(string path)
+        {
+            using (var reader = new StreamReader(path))
+            {
+                return (T)new XmlSerializer(typeof(T)).Deserialize(reader);
+            }
+        }
+
+        public static void Save<T>(string path, T obj)
+        {
+            using (var writer = new StreamWriter(path))
+            {
+                new XmlSerializer(typeof(T)).Serialize(writer, obj);
+            }
+        }
     }
 }
