@@ -1,0 +1,174 @@
+using System;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+using static PoE_Con.Tests.UnitFixture;
+
+namespace PoE_Con.Tests
+{
+    public sealed class DeviceStatusViewTests : IDisposable
+    {
+        readonly UnitFixture env = new UnitFixture();
+
+        public void Dispose()
+        {
+            env.Dispose();
+        }
+
+        [Fact]
+        public void StatusPoll_ShowsConnect_AndWasherGreenWhileOut1On()
+        {
+            var dev = env.機器設定[0];
+            var unit = env.StartUnit(dev);
+            unit.State["out1"] = "1";
+            var view = env.Show(dev);
+
+            Assert.True(WaitFor(() => Find<Label>(view, "lbn1").BackColor == Color.LightGreen, 15));
+            Assert.Equal("Connect", Find<Label>(view, "lbn1").Text);
+            Assert.Equal(Color.LightGreen, Find<Button>(view, "btn0").BackColor);
+            Assert.Equal(Color.LightGray, Find<Button>(view, "btn1").BackColor);
+        }
+
+        [Fact]
+        public void StatusPoll_WrongPassword_DisconnectAfterStatusXmlErrCntFailures()
+        {
+            var dev = env.機器設定[0];
+            env.StartUnit(dev, "other");
+            var view = env.Show(dev);
+
+            Assert.True(WaitFor(() => Find<Label>(view, "lbn1").Text == "Disconnect", 10));
+            Assert.Equal(Color.Red, Find<Label>(view, "lbn1").BackColor);
+            Assert.Contains("切断されました。" + env.devCmn.StatusXmlErrCnt, env.LogText(env.devCmn.LogFolder));
+        }
+
+        [Fact]
+        public void ManualButtons_OffMode_TimedPulses()
+        {
+            var dev = env.機器設定[0];
+            var unit = env.StartUnit(dev);
+            var view = env.ShowPolled(dev);
+
+            Click(view, "btn0");
+            Click(view, "btn1");
+
+            Assert.True(WaitFor(() => unit.State["out1"] == "1" && unit.State["out2"] == "1", 3));
+            Assert.True(WaitFor(() => unit.State["out1"] == "0" && unit.State["out2"] == "0", env.devCmn.WasherAutoOff + 2));
+        }
+
+        [Fact]
+        public void ManualButtons_NoOffMode_Toggle_WasherSwitchesWiperOffFirst()
+        {
+            env.devCmn.OffMode = false;
+            var dev = env.機器設定[0];
+            var unit = env.StartUnit(dev);
+            var view = env.ShowPolled(dev);
+
+            Click(view, "btn0");
+            Click(view, "btn1");
+            Assert.True(WaitFor(() => Find<Button>(view, "btn1").BackColor == Color.LightGreen, 5));
+            Assert.Equal("1", unit.State["out1"]);
+
+            Click(view, "btn0");
+            Assert.True(WaitFor(() => unit.State["out2"] == "0", 2));
+            Assert.Equal("1", unit.State["out1"]);
+            Assert.True(WaitFor(() => unit.State["out1"] == "0", 2));
+        }
+
+        [Fact]
+        public void ControlRequest_WrongPassword_LogsAndShowsOneMessage()
+        {
+            var dev = env.機器設定[0];
+            env.StartUnit(dev, "other");
+            var view = env.ShowPolled(dev);
+            Func<Form[]> boxes = () => Application.OpenForms.Cast<Form>().Where(form => form.Text == "PoE Control:Error").ToArray();
+
+            Click(view, "btn0");
+            Assert.True(WaitFor(() => boxes().Length == 1, 5));
+            Click(view, "btn1");
+            WaitFor(() => false, 1);
+
+            Assert.Single(boxes());
+            Assert.Contains("[GetWebCgiAsync例外1]", env.LogText(env.devCmn.ErrLogFolder));
+            var box = boxes()[0];
+            box.Invoke(new Action(box.Close));
+        }
+
+        [Theory]
+        [InlineData(0, true)]
+        [InlineData(1, false)]
+        public void ScheduledCleaning_InWindow_WashesThenWipes_WhenDue(int daysShort, bool due)
+        {
+            var dev = env.機器設定[0];
+            dev.クリーニング開始時間 = ThisMinute();
+            dev.クリーニング終了時間 = DateTime.Now.AddMinutes(2).ToString("HH:mm");
+            var unit = env.StartUnit(dev);
+            env.Show(dev, DateTime.Today.AddDays(daysShort - dev.クリーニング実施間隔));
+
+            Assert.Equal(due, WaitFor(() => unit.State["out1"] == "1", 5));
+            Assert.Equal(due, WaitFor(() => unit.State["out2"] == "1", 2));
+        }
+
+        [Fact]
+        public void IntervalWiping_NoSensor_WipesAfterEachCycle()
+        {
+            var dev = env.機器設定[1];
+            Assert.Equal(0, dev.降雨センサー選択);
+            dev.ウォッシャー自動化 = "False";
+            dev.ワイパー起動サイクル = 1;
+            var unit = env.StartUnit(dev);
+            env.Show(dev);
+
+            Assert.False(WaitFor(() => unit.State["out2"] == "1", 55));
+            Assert.True(WaitFor(() => unit.State["out2"] == "1", 10));
+        }
+
+        [Theory]
+        [InlineData(1, true)]
+        [InlineData(0, false)]
+        public void RainWiping_Sensor4_WipesAboveThreshold(int aboveThreshold, bool wipes)
+        {
+            var dev = env.機器設定[0];
+            dev.ウォッシャー自動化 = "False";
+            dev.降雨センサー選択 = 4;
+            var unit = env.StartUnit(dev);
+            unit.State["temp0"] = (dev.CH4しきい値 + aboveThreshold).ToString();
+            var view = env.Show(dev);
+
+            Assert.Equal(wipes, WaitFor(() => unit.State["out2"] == "1", env.devCmn.RainStop + 3));
+            Assert.Equal(wipes ? Color.Aqua : Color.LightGray, Find<Label>(view, "lbn2").BackColor);
+        }
+
+        [Fact]
+        public void RainWiping_Sensor3_RainThenStop_OneLastWipe()
+        {
+            var dev = env.機器設定[0];
+            Assert.Equal(3, dev.降雨センサー選択);
+            dev.ウォッシャー自動化 = "False";
+            var unit = env.StartUnit(dev);
+            unit.State["in1"] = "0";
+            var view = env.Show(dev);
+
+            Assert.True(WaitFor(() => view.RainExeFlg, env.devCmn.RainStop + 3));
+            Assert.Equal(Color.Aqua, Find<Label>(view, "lbn2").BackColor);
+            Assert.Equal("0", unit.State["out2"]);
+
+            unit.State["in1"] = "1";
+            Assert.True(WaitFor(() => unit.State["out2"] == "1", env.devCmn.RainStop + 3));
+            Assert.False(view.RainExeFlg);
+        }
+
+        [Fact]
+        public void Closing_StoresLastRunDate()
+        {
+            var dev = env.機器設定[1];
+            env.StartUnit(dev);
+            var date = new DateTime(2026, 11, 2);
+
+            env.Show(dev, date).Close();
+
+            Properties.Settings.Default.Reload();
+            Assert.Equal(date, Properties.Settings.Default.PreviousDate1);
+        }
+    }
+}
