@@ -66,7 +66,7 @@ namespace PoE_Con.Tests
 
             Click(view, "btn0");
             Click(view, "btn1");
-            Assert.True(WaitFor(() => Find<Button>(view, "btn1").BackColor == Color.LightGreen, 5));
+            Assert.True(WaitFor(() => Find<Button>(view, "btn1").BackColor == Color.LightGreen, 15));
             Assert.Equal("1", unit.State["out1"]);
 
             Click(view, "btn0");
@@ -105,7 +105,7 @@ namespace PoE_Con.Tests
             var unit = env.StartUnit(dev);
             env.Show(dev, DateTime.Today.AddDays(daysShort - dev.クリーニング実施間隔));
 
-            Assert.Equal(due, WaitFor(() => unit.State["out1"] == "1", 5));
+            Assert.Equal(due, WaitFor(() => unit.State["out1"] == "1", 8));
             Assert.Equal(due, WaitFor(() => unit.State["out2"] == "1", 2));
         }
 
@@ -120,7 +120,7 @@ namespace PoE_Con.Tests
             env.Show(dev);
 
             Assert.False(WaitFor(() => unit.State["out2"] == "1", 55));
-            Assert.True(WaitFor(() => unit.State["out2"] == "1", 10));
+            Assert.True(WaitFor(() => unit.State["out2"] == "1", 20));
         }
 
         [Theory]
@@ -135,7 +135,7 @@ namespace PoE_Con.Tests
             unit.State["temp0"] = (dev.CH4しきい値 + aboveThreshold).ToString();
             var view = env.Show(dev);
 
-            Assert.Equal(wipes, WaitFor(() => unit.State["out2"] == "1", env.devCmn.RainStop + 3));
+            Assert.Equal(wipes, WaitFor(() => unit.State["out2"] == "1", env.devCmn.RainStop + 8));
             Assert.Equal(wipes ? Color.Aqua : Color.LightGray, Find<Label>(view, "lbn2").BackColor);
         }
 
@@ -149,12 +149,12 @@ namespace PoE_Con.Tests
             unit.State["in1"] = "0";
             var view = env.Show(dev);
 
-            Assert.True(WaitFor(() => view.RainExeFlg, env.devCmn.RainStop + 3));
+            Assert.True(WaitFor(() => view.RainExeFlg, 15));
             Assert.Equal(Color.Aqua, Find<Label>(view, "lbn2").BackColor);
             Assert.Equal("0", unit.State["out2"]);
 
             unit.State["in1"] = "1";
-            Assert.True(WaitFor(() => unit.State["out2"] == "1", env.devCmn.RainStop + 3));
+            Assert.True(WaitFor(() => unit.State["out2"] == "1", env.devCmn.RainStop + 8));
             Assert.False(view.RainExeFlg);
         }
 

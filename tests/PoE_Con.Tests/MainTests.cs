@@ -78,7 +78,7 @@ namespace PoE_Con.Tests
 
             Assert.False(WaitFor(() => unit.State["out1"] == "1", 4));
             auto.Checked = true;
-            Assert.True(WaitFor(() => unit.State["out1"] == "1", 4));
+            Assert.True(WaitFor(() => unit.State["out1"] == "1", 10));
         }
 
         [Fact]

@@ -93,7 +93,7 @@ namespace PoE_Con.Tests
         /// <summary>This minute as HH:mm, waiting for the next one when few seconds are left.</summary>
         public static string ThisMinute()
         {
-            if (DateTime.Now.Second >= 45)
+            if (DateTime.Now.Second >= 40)
             {
                 Thread.Sleep((61 - DateTime.Now.Second) * 1000);
             }
