@@ -39,7 +39,7 @@ namespace PoEUnit
                 while (listener.IsListening)
                 {
                     // A client that hung up (the status poll gives up after 0.2 s) ends only
-                    // its own request; a closed listener ends the loop.
+                    // its own request.
                     try
                     {
                         Answer(listener.GetContext());
@@ -49,11 +49,6 @@ namespace PoEUnit
                     }
                 }
             });
-        }
-
-        public void Stop()
-        {
-            listener.Close();
         }
 
         void Answer(HttpListenerContext context)

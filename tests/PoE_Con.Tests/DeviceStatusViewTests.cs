@@ -24,7 +24,7 @@ namespace PoE_Con.Tests
             unit.State["out1"] = "1";
             var view = env.Show(dev);
 
-            Assert.True(WaitFor(() => Find<Label>(view, "lbn1").BackColor == Color.LightGreen, 15));
+            Assert.True(WaitFor(() => Find<Label>(view, "lbn1").BackColor == Color.LightGreen, 30));
             Assert.Equal("Connect", Find<Label>(view, "lbn1").Text);
             Assert.Equal(Color.LightGreen, Find<Button>(view, "btn0").BackColor);
             Assert.Equal(Color.LightGray, Find<Button>(view, "btn1").BackColor);

@@ -52,7 +52,7 @@ namespace PoE_Con.Tests
             env.SaveSettings();
             var main = new Main();
             main.Show();
-            Assert.True(WaitFor(() => Views(main).All(view => view.Controls["lbn1"].BackColor == Color.LightGreen), 15));
+            Assert.True(WaitFor(() => Views(main).All(view => view.Controls["lbn1"].BackColor == Color.LightGreen), 30));
 
             Click(main, "btnWiperStart");
             Assert.True(WaitFor(() => units.All(unit => unit.State["out2"] == "1"), 3));

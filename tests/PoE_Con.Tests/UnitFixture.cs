@@ -55,6 +55,16 @@ namespace PoE_Con.Tests
             // It stays up after the test: requests of the test's views still under way must not
             // fail into the program's message box.
             unit.Start();
+
+            // One request first: a listener's first answer can miss the status poll's 0.2 s, and
+            // under Mono such a timed-out poll may hold the UI thread for many seconds.
+            try
+            {
+                new WebClient().DownloadString("http://127.0.0.1:" + port + "/");
+            }
+            catch (WebException)
+            {
+            }
             dev.接続先IPアドレス = "127.0.0.1:" + port;
             return unit;
         }
@@ -80,7 +90,7 @@ namespace PoE_Con.Tests
         public DeviceStatusView ShowPolled(Device dev, DateTime? PreviousDate = null)
         {
             var view = Show(dev, PreviousDate);
-            Assert.True(WaitFor(() => view.iStatusErrCnt > 0 || Find<Label>(view, "lbn1").BackColor == Color.LightGreen, 15));
+            Assert.True(WaitFor(() => view.iStatusErrCnt > 0 || Find<Label>(view, "lbn1").BackColor == Color.LightGreen, 30));
             return view;
         }
 
