@@ -166,6 +166,7 @@ namespace PoE_Con
 
                 g.Dispose();
 
+                this.pbAuto.Image?.Dispose();
                 this.pbAuto.Image = newImage;
 
                 //自動処理状態表示 ワイパー
@@ -190,7 +191,9 @@ namespace PoE_Con
                 g2.DrawEllipse(blackPen, 2, 1, 14, 14);
 
                 g2.Dispose();
+                blackPen.Dispose();
 
+                this.pbAuto2.Image?.Dispose();
                 this.pbAuto2.Image = newImage2;
 
 
@@ -698,9 +701,9 @@ namespace PoE_Con
                     //でも、降雨センサーを降雨無しを検知して止めると、100°まで上昇して自動処理が作動して止まらなくなる
                     else if (dev.降雨センサー選択 == 4)
                     {
-                        // temp0 must be an integer string. Anything else makes int.Parse throw
-                        // inside the timer tick.
-                        if (int.Parse(getCH4) > dev.CH4しきい値)
+                        // temp0 counts only as an integer string; anything else reads as no
+                        // rain.
+                        if (int.TryParse(getCH4, out int temp0) && temp0 > dev.CH4しきい値)
                         {
                             flg = true;
                             RainExeFlg_ch4 = true;
@@ -725,7 +728,7 @@ namespace PoE_Con
 
         /// <summary>
         /// Polls status.xml and applies it to the buttons and to lbn1. It returns true only for a
-        /// reply in this call. An empty IP address returns false and never changes lbn1.
+        /// readable reply in this call. An empty IP address returns false and never changes lbn1.
         /// </summary>
         private bool Pic_command(Device dev)
         {
@@ -755,66 +758,74 @@ namespace PoE_Con
                     timer1    - 内部秒
                     ipaddress - 機器自身のIPアドレス
                     */
-                    iStatusErrCnt = 0;
-
-                    XmlDocument doc1 = new XmlDocument();
-                    // A null resolver means no external entities or DTDs are fetched while loading
-                    // the reply.
-                    doc1.XmlResolver = null;
-
-                    doc1.Load(new System.IO.StringReader(result));
-                    XmlNode xmlnode = doc1.DocumentElement;
-
-                    // SelectSingleNode returns null for a missing element, so a reply without in1,
-                    // temp0, out1 or out2 throws here.
-                    getCH3 = xmlnode.SelectSingleNode("in1").InnerText;
-
-                    getCH4 = xmlnode.SelectSingleNode("temp0").InnerText;
-
-                    if (xmlnode.SelectSingleNode("out1").InnerText != "0")
+                    try
                     {
-                        this.btn0.Text = dev.接点1名称;                       
-                        this.btn0.BackColor = Color.LightGreen;
-                        this.btn0.ForeColor = Color.Black;
+                        XmlDocument doc1 = new XmlDocument();
+                        // A null resolver means no external entities or DTDs are fetched while
+                        // loading the reply.
+                        doc1.XmlResolver = null;
 
-                        // Btn0Flg and Btn1Flg mirror the unit's out1 and out2 as of the last poll.
-                        // The automatic washer and wiper logic skips while they are set.
-                        Btn0Flg = true;
+                        doc1.Load(new System.IO.StringReader(result));
+                        XmlNode xmlnode = doc1.DocumentElement;
+
+                        // SelectSingleNode returns null for a missing element, so a reply without
+                        // in1, temp0, out1 or out2 throws here and is counted below as a failure.
+                        getCH3 = xmlnode.SelectSingleNode("in1").InnerText;
+
+                        getCH4 = xmlnode.SelectSingleNode("temp0").InnerText;
+
+                        if (xmlnode.SelectSingleNode("out1").InnerText != "0")
+                        {
+                            this.btn0.Text = dev.接点1名称;                       
+                            this.btn0.BackColor = Color.LightGreen;
+                            this.btn0.ForeColor = Color.Black;
+
+                            // Btn0Flg and Btn1Flg mirror the unit's out1 and out2 as of the last
+                            // poll. The automatic washer and wiper logic skips while they are set.
+                            Btn0Flg = true;
+                        }
+                        else
+                        {
+                            this.btn0.Text = dev.接点1名称;
+                            this.btn0.BackColor = Color.LightGray;
+                            this.btn0.ForeColor = Color.DimGray;
+
+                            Btn0Flg = false;
+                        }
+
+                        //連続クリーニング動作中（ワイパー）
+                        if (xmlnode.SelectSingleNode("out2").InnerText != "0")
+                        {
+                            this.btn1.BackColor = Color.LightGreen;
+                            this.btn1.ForeColor = Color.Black;
+                            this.btn1.Text = dev.接点2名称;
+
+                            Btn1Flg = true;
+                        }
+                        else
+                        {
+                            this.btn1.BackColor = Color.LightGray;
+                            this.btn1.ForeColor = Color.DimGray;
+                            this.btn1.Text = dev.接点2名称;
+
+                            Btn1Flg = false;
+                        }
+
+
+                        iStatusErrCnt = 0;
+
+                        this.lbn1.Text = "Connect";
+                        this.lbn1.BackColor = Color.LightGreen;
+                        RetPic = true;
                     }
-                    else
+                    // 読めない応答・要素の無い応答は応答無しと同じく数える
+                    catch (Exception ex) when (ex is XmlException || ex is NullReferenceException)
                     {
-                        this.btn0.Text = dev.接点1名称;
-                        this.btn0.BackColor = Color.LightGray;
-                        this.btn0.ForeColor = Color.DimGray;
-
-                        Btn0Flg = false;
+                        result = null;
                     }
-
-                    //連続クリーニング動作中（ワイパー）
-                    if (xmlnode.SelectSingleNode("out2").InnerText != "0")
-                    {
-                        this.btn1.BackColor = Color.LightGreen;
-                        this.btn1.ForeColor = Color.Black;
-                        this.btn1.Text = dev.接点2名称;
-
-                        Btn1Flg = true;
-                    }
-                    else
-                    {
-                        this.btn1.BackColor = Color.LightGray;
-                        this.btn1.ForeColor = Color.DimGray;
-                        this.btn1.Text = dev.接点2名称;
-
-                        Btn1Flg = false;
-                    }
-
-
-                    this.lbn1.Text = "Connect";
-                    this.lbn1.BackColor = Color.LightGreen;
-                    RetPic = true;
                 }
                 //Web Error
-                else
+                if (result == null)
                 {
                     iStatusErrCnt++;
 
@@ -1406,12 +1417,13 @@ namespace PoE_Con
         }
 
         /// <summary>
-        /// Saves the last run date for this unit. Only numbers "0" to "15" have a setting; any
-        /// other number saves nothing.
+        /// Saves the last run date for this unit, or without one the introduction date that the
+        /// schedule counts from. Only numbers "0" to "15" have a setting; any other number saves
+        /// nothing.
         /// </summary>
         private void DeviceStatusView_FormClosing(object sender, FormClosingEventArgs e)
         {
-            DateTime default1 = PreviousDate.Value;
+            DateTime default1 = PreviousDate ?? devCmn.IntroductionDate;
             switch (dev.Number)
             {
                 case "0":

@@ -30,6 +30,32 @@ namespace PoE_Con.Tests
             Assert.Equal(Color.LightGray, Find<Button>(view, "btn1").BackColor);
         }
 
+        [Theory]
+        [InlineData("out2", null)]
+        [InlineData("temp0", "20.5")]
+        public void StatusPoll_GoesOn_AfterAReplyWithoutAnElementOrWithANonIntegerTemperature(string name, string value)
+        {
+            var dev = env.機器設定[0];
+            dev.降雨センサー選択 = 4;
+            var unit = env.StartUnit(dev);
+            var good = unit.State[name];
+            lock (unit.State)
+            {
+                unit.State.Remove(name);
+                if (value != null)
+                    unit.State[name] = value;
+            }
+            var view = env.Show(dev);
+            WaitFor(() => false, 3);
+
+            lock (unit.State)
+            {
+                unit.State[name] = good;
+                unit.State["out1"] = "1";
+            }
+            Assert.True(WaitFor(() => Find<Button>(view, "btn0").BackColor == Color.LightGreen, 30));
+        }
+
         [Fact]
         public void StatusPoll_WrongPassword_DisconnectAfterStatusXmlErrCntFailures()
         {
@@ -158,17 +184,21 @@ namespace PoE_Con.Tests
             Assert.False(view.RainExeFlg);
         }
 
-        [Fact]
-        public void Closing_StoresLastRunDate()
+        [Theory]
+        [InlineData("2026-11-02")]
+        [InlineData(null)]
+        public void Closing_StoresLastRunDate_OrWithoutOneTheIntroductionDate(string date)
         {
             var dev = env.機器設定[1];
             env.StartUnit(dev);
-            var date = new DateTime(2026, 11, 2);
+            var given = date == null ? (DateTime?)null : DateTime.Parse(date);
+            var view = new DeviceStatusView(dev, env.devCmn, given);
+            view.Show();
 
-            env.Show(dev, date).Close();
+            view.Close();
 
             Properties.Settings.Default.Reload();
-            Assert.Equal(date, Properties.Settings.Default.PreviousDate1);
+            Assert.Equal(given ?? env.devCmn.IntroductionDate, Properties.Settings.Default.PreviousDate1);
         }
     }
 }
