@@ -28,43 +28,43 @@ namespace PoE_Con
                 var deleteday = DateTime.Now.AddDays(deletelog * -1).ToString("yyyyMMdd");
 
                 var directory = new DirectoryInfo(Environment.CurrentDirectory);
-                // The search covers all subfolders, but deletion below always targets the Log
-                // folder under the current directory by name.
+                // The search covers all subfolders, and each file is deleted where it was found.
                 var info1 = directory.GetFiles("log_*.txt", SearchOption.AllDirectories);
                 var info2 = directory.GetFiles("errlog_*.txt", SearchOption.AllDirectories);
 
-                // Names must carry eight digits right after the prefix, or Substring or int.Parse
-                // throws and ends the whole pass.
+                // Names without eight digits right after the prefix are kept.
                 foreach (var info in info1)
-                    if (int.Parse(info.Name.Substring(4, 8)) < int.Parse(deleteday))
+                    if (info.Name.Length >= 12 && int.TryParse(info.Name.Substring(4, 8), out int day)
+                        && day < int.Parse(deleteday))
                     {
-                        File.Delete(Environment.CurrentDirectory + "\\Log\\" + info.Name);
+                        File.Delete(info.FullName);
                     }
 
                 foreach (var info in info2)
-                    if (int.Parse(info.Name.Substring(7, 8)) < int.Parse(deleteday))
+                    if (info.Name.Length >= 15 && int.TryParse(info.Name.Substring(7, 8), out int day)
+                        && day < int.Parse(deleteday))
                     {
-                        File.Delete(Environment.CurrentDirectory + "\\Log\\" + info.Name);
+                        File.Delete(info.FullName);
                     }
             }
             catch (FileNotFoundException ex)
             {
-                // Any failure stops deletion for the remaining files and writes one line to this
-                // fixed path instead.
-                LogSet("[DeleteLogFile]：", ex.Message, @"C:\PoE接点制御\log\" + "err.txt", true);
+                // Any failure stops deletion for the remaining files and writes one line to the
+                // error log in the Log folder instead.
+                LogSet("[DeleteLogFile]：", ex.Message, Environment.CurrentDirectory + "\\Log\\errlog_", true);
             }
             catch (IOException iex)
             {
-                LogSet("[DeleteLogFile]：", iex.Message, @"C:\PoE接点制御\log\" + "err.txt", true);
+                LogSet("[DeleteLogFile]：", iex.Message, Environment.CurrentDirectory + "\\Log\\errlog_", true);
             }
             catch (UnauthorizedAccessException UnauthorizedAccess)
             {
-                LogSet("[DeleteLogFile]：", UnauthorizedAccess.Message ?? "", @"C:\PoE接点制御\log\" + "err.txt",
+                LogSet("[DeleteLogFile]：", UnauthorizedAccess.Message ?? "", Environment.CurrentDirectory + "\\Log\\errlog_",
                     true);
             }
             catch (Exception e)
             {
-                LogSet("[DeleteLogFile]：", e.Message, @"C:\PoE接点制御\log\" + "err.txt", true);
+                LogSet("[DeleteLogFile]：", e.Message, Environment.CurrentDirectory + "\\Log\\errlog_", true);
             }
         }
     }
