@@ -108,16 +108,37 @@ namespace PoE_Con.Tests
             env.StartUnit(dev, "other");
             var view = env.ShowPolled(dev);
             Func<Form[]> boxes = () => Application.OpenForms.Cast<Form>().Where(form => form.Text == "PoE Control:Error").ToArray();
+            // The box is modal on the thread that the failed request ends on, at times this one:
+            // a timer of this thread presses the second button while the box is open, counts the
+            // boxes, and closes them a second later.
+            int most = 0;
+            DateTime? shown = null;
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (sender, e) =>
+            {
+                var open = boxes();
+                most = Math.Max(most, open.Length);
+                if (open.Length == 0)
+                    return;
+                if (shown == null)
+                {
+                    shown = DateTime.Now;
+                    Click(view, "btn1");
+                }
+                else if (DateTime.Now > shown.Value.AddSeconds(1))
+                {
+                    timer.Stop();
+                    foreach (var box in open)
+                        box.Invoke(new Action(box.Close));
+                }
+            };
+            timer.Start();
 
             Click(view, "btn0");
-            Assert.True(WaitFor(() => boxes().Length == 1, 5));
-            Click(view, "btn1");
-            WaitFor(() => false, 1);
 
-            Assert.Single(boxes());
+            Assert.True(WaitFor(() => shown != null && !timer.Enabled, 10));
+            Assert.Equal(1, most);
             Assert.Contains("[GetWebCgiAsync例外1]", env.LogText(env.devCmn.ErrLogFolder));
-            var box = boxes()[0];
-            box.Invoke(new Action(box.Close));
         }
 
         [Theory]
