@@ -34,7 +34,9 @@ namespace PoEUnit
         public void Start()
         {
             listener.Start();
-            Task.Run(() =>
+            // A thread of its own: the accept loop blocks, and the pool's threads serve the
+            // program's requests and timeouts.
+            new Thread(() =>
             {
                 while (listener.IsListening)
                 {
@@ -48,7 +50,7 @@ namespace PoEUnit
                     {
                     }
                 }
-            });
+            }) { IsBackground = true }.Start();
         }
 
         void Answer(HttpListenerContext context)
