@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Windows.Forms;
-using Ping = System.Net.NetworkInformation.Ping;
 
 namespace PoE_Con
 {
@@ -59,7 +58,7 @@ namespace PoE_Con
             }
             catch (UnauthorizedAccessException UnauthorizedAccess)
             {
-                LogSet("[DeleteLogFile]：", UnauthorizedAccess.Message ?? "", Environment.CurrentDirectory + "\\Log\\errlog_",
+                LogSet("[DeleteLogFile]：", UnauthorizedAccess.Message, Environment.CurrentDirectory + "\\Log\\errlog_",
                     true);
             }
             catch (Exception e)
