@@ -522,10 +522,9 @@ namespace PoE_Con
                                     // When AutoWiperStartTime is null the sum is null, and the
                                     // comparison below is then false, so the run never expires
                                     // here.
-                                    DateTime? tmpDtSrart = AutoWiperStartTime + ts;
+                                    DateTime? tmpDtStart = AutoWiperStartTime + ts;
 
-                                    DateTime dtNow = dt;
-                                    if (dtNow >= tmpDtSrart)
+                                    if (dt >= tmpDtStart)
                                     {
                                         AutoWiperStartTime = null;
 
@@ -597,10 +596,9 @@ namespace PoE_Con
                                 //設定時間たったら定期処理停止
                                 TimeSpan ts = new TimeSpan(dev.最大継続時間, 0, 0);
 
-                                DateTime? tmpDtSrart = AutoWiperStartTime + ts;
+                                DateTime? tmpDtStart = AutoWiperStartTime + ts;
 
-                                DateTime dtNow = dt;
-                                if (dtNow >= tmpDtSrart)
+                                if (dt >= tmpDtStart)
                                 {
                                     AutoWiperStartTime = null;
 
@@ -1096,7 +1094,7 @@ namespace PoE_Con
 
                     string message;
 
-                    Console.WriteLine("\n例外発生!"); ;
+                    Console.WriteLine("\n例外発生!");
                     for (Exception ex = e; ex != null; ex = ex.InnerException)
                     {
                         message = ex.ToString();
